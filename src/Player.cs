@@ -58,9 +58,7 @@ public class Player : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // Scaling a velocity by deltaTime makes the speed depend on the fixed step; at 0.02s with
-        // speed 3, top speed is 0.06 units per second.
-        rb.velocity = new Vector2(inputX * speed * Time.deltaTime, inputY * speed * Time.deltaTime);
+        rb.velocity = new Vector2(inputX * speed, inputY * speed);
     }
 
     void Shoot()
